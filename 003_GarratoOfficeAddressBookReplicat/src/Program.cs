@@ -24,7 +24,7 @@ namespace Garrato.Office.AddressBookReplicator
          AppDomain.CurrentDomain.UnhandledException += CurrentDomainUnhandledException;
             
          var options = new Options { Config = ReplicatorConfiguration.DefaultConfigFile };
-         Parser.Default.ParseArguments(args, options);
+         Parser.Default.ParseArguments(() => options, args);
 
          // Runs before the configuration is loaded; a failed check throws here before logging is
          // set up.

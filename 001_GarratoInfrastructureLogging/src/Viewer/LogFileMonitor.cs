@@ -82,11 +82,11 @@ namespace Garrato.Infrastructure.Logging.Viewer
 
                         var pos = text.LastIndexOfAny(_delimiter);
                         // Text after the last CR or LF is held in _buffer and joined to the next
-                        // read.
+                        // read; the text before it is raised less its final CRLF or LF.
                         if (pos > 0)
                         {
                             _buffer = text.Substring(pos).TrimEnd();
-                            var line = text.Substring(0, pos - 1) + Environment.NewLine;
+                            var line = text.Substring(0, text[pos - 1] == '\r' ? pos - 1 : pos) + Environment.NewLine;
 
                             OnLine?.Invoke(this, new LogFileMonitorLineEventArgs { Line = line });
                         }

@@ -1,4 +1,3 @@
-using Garrato.Windows.Forms.Interfaces;
 using System.Drawing;
 
 namespace Garrato.Windows.Forms.Styling
