@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Encoding.Interop;
-using Garrato.Office.AddressBookReplicator;
 using Garrato.Office.AddressBookReplicator.Configuration;
 using Garrato.Office.AddressBookReplicator.Replication;
 using Newtonsoft.Json.Linq;
@@ -34,19 +33,18 @@ namespace Garrato.Tests
         }
 
         /// <summary>
-        /// Writes Replicator.json under a fresh ProgramData, runs Program.Main on it and returns the exit
+        /// Writes Replicator.json under a fresh ProgramData, runs the replicator on it and returns the exit
         /// code and the status file.
         /// </summary>
         private static (int, JObject) Run(string programData, LdapConfiguration ldap, string cloudUrl)
         {
-            Environment.SetEnvironmentVariable("ProgramData", programData);
             var configuration = new ReplicatorConfiguration { Ldap = ldap };
             configuration.Garrato.ServiceUrl = cloudUrl;
             configuration.Garrato.UserName = "office@example.org";
             configuration.Garrato.Password = Base52.Encode("cloud");
             var file = Path.Combine(programData, "Replicator.json");
             ReplicatorConfiguration.SaveToJson(configuration, file);
-            var code = Program.Main(new[] { "--config", file });
+            var code = ReplicatorTests.RunReplicator(programData, $"--config \"{file}\"");
             return (code, JObject.Parse(File.ReadAllText(Path.Combine(Logs(programData), "replication-status.json"))));
         }
 

@@ -33,7 +33,7 @@ namespace Garrato.Office.Admin.UI.Dialogs
 			AcceptButton = okBtn;
 			CancelButton = cancelBtn;
 			BackColor = Color.White;
-			ClientSize = new Size(400, 460);
+			ClientSize = new Size(400, 420);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
 			Text = "Garrato Connection Suite";

@@ -34,6 +34,13 @@ namespace Garrato.Windows.Forms.Fonts
         {
             // Families[0] requires the embedded resource to have added a family. Every call
             // returns a new Font.
+            // Off Windows libgdiplus cannot draw with a private collection's family, so the font
+            // is asked for by name, which Win32.AddFontMemResourceEx made known to the process.
+            if (!Win32.IsWindows)
+            {
+                return new Font(AwesomeCollection.Families[0].Name, size, GraphicsUnit.Point);
+            }
+
             return new Font(AwesomeCollection.Families[0], size, GraphicsUnit.Point);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Garrato.Windows.Forms.Platform
@@ -17,16 +18,28 @@ namespace Garrato.Windows.Forms.Platform
         /// </summary>
         public const int WM_SHOWME = 0x8000 + 0x2A7;
 
-        private static bool IsWindows => Environment.OSVersion.Platform == PlatformID.Win32NT;
+        internal static bool IsWindows => Environment.OSVersion.Platform == PlatformID.Win32NT;
 
-        [DllImport("user32", CharSet = CharSet.Unicode)]
-        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
+        [DllImport("user32", EntryPoint = "SendMessageW", CharSet = CharSet.Unicode)]
+        private static extern IntPtr SendMessageNative(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
 
         [DllImport("user32", EntryPoint = "PostMessage")]
         private static extern bool PostMessageNative(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
         [DllImport("gdi32", EntryPoint = "AddFontMemResourceEx")]
         private static extern IntPtr AddFontMemResourceExNative(IntPtr pbFont, uint cbFont, IntPtr pdv, ref uint pcFonts);
+
+        [DllImport("libfontconfig.so.1")]
+        private static extern bool FcConfigAppFontAddFile(IntPtr config, string file);
+
+        /// <summary>
+        /// Sends a message with a string. Returns IntPtr.Zero off Windows, where Mono has no
+        /// Unicode SendMessage.
+        /// </summary>
+        public static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam)
+        {
+            return IsWindows ? SendMessageNative(hWnd, msg, wParam, lParam) : IntPtr.Zero;
+        }
 
         /// <summary>
         /// Posts a message, for example WM_SHOWME to HWND_BROADCAST. Returns false off Windows.
@@ -37,18 +50,25 @@ namespace Garrato.Windows.Forms.Platform
         }
 
         /// <summary>
-        /// Installs a font from memory for this process. Returns IntPtr.Zero off Windows, where
-        /// the PrivateFontCollection alone serves the font.
+        /// Makes a font in memory known to this process by its family name. Off Windows, fontconfig
+        /// gets the font as an application font from a temporary file that lives as long as the
+        /// process. Returns IntPtr.Zero on failure.
         /// </summary>
         public static IntPtr AddFontMemResourceEx(IntPtr pbFont, int cbFont)
         {
-            if (!IsWindows)
+            if (IsWindows)
             {
-                return IntPtr.Zero;
+                uint fonts = 0;
+                return AddFontMemResourceExNative(pbFont, (uint)cbFont, IntPtr.Zero, ref fonts);
             }
 
-            uint fonts = 0;
-            return AddFontMemResourceExNative(pbFont, (uint)cbFont, IntPtr.Zero, ref fonts);
+            var bytes = new byte[cbFont];
+            Marshal.Copy(pbFont, bytes, 0, cbFont);
+            var path = Path.GetTempFileName();
+            File.WriteAllBytes(path, bytes);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(path);
+
+            return FcConfigAppFontAddFile(IntPtr.Zero, path) ? new IntPtr(1) : IntPtr.Zero;
         }
     }
 }
