@@ -136,7 +136,7 @@ namespace Microsoft.Win32.TaskScheduler
         // Shows the definition as it is kept; nothing in it is edited. True when closed with OK.
         public bool ShowEditor()
         {
-            using (var form = new Form { Text = _path, Width = 600, Height = 450, StartPosition = FormStartPosition.CenterParent })
+            using (var form = new Form { Text = _path, Width = 600, Height = 450, StartPosition = FormStartPosition.CenterScreen })
             {
                 var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
                 var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
@@ -145,6 +145,7 @@ namespace Microsoft.Win32.TaskScheduler
                 form.Controls.Add(new TextBox
                 {
                     Multiline = true,
+                    TabStop = false,
                     ReadOnly = true,
                     ScrollBars = ScrollBars.Both,
                     Dock = DockStyle.Fill,
