@@ -1,13 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Garrato.Windows.Forms.Controls;
-using Garrato.Windows.Forms.Styling;
+using Garrato.Windows.Forms.Dialogs;
 
 namespace Garrato.Infrastructure.Logging.Dialogs
 {
     /// <summary>
-    /// Edits a LogConfiguration. The fields are copied back only when OK is clicked, so Cancel
+    /// Edits a LogConfiguration. The fields are copied back only when it closes with OK, so Cancel
     /// leaves the configuration as it was given.
     /// </summary>
     public class LogConfigurationDialog : Form
@@ -28,13 +27,6 @@ namespace Garrato.Infrastructure.Logging.Dialogs
         {
             _configuration = configuration;
 
-            var header = new Panel { Dock = DockStyle.Top, Height = 60, BackColor = GarratoBrand.GarratoBlue, ForeColor = Color.White };
-            header.Controls.Add(new Label
-            {
-                Text = "Logging Configuration", AutoSize = true, Location = new Point(15, 14),
-                Font = new Font("Microsoft Sans Serif", 12F)
-            });
-
             _layoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 170F));
             _layoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             AddRow("Log &level", _logLevel);
@@ -44,28 +36,7 @@ namespace Garrato.Infrastructure.Logging.Dialogs
             AddRow(null, _eventLogEnabled);
             AddRow("&Event log level", _eventLogLevel);
 
-            var okButton = NewButton("&OK", DialogResult.OK);
-            okButton.Click += (s, e) => SaveConfiguration();
-            var cancelButton = NewButton("&Cancel", DialogResult.Cancel);
-            var buttonPanel = new FlowLayoutPanel
-            {
-                Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft,
-                Padding = new Padding(0, 10, 9, 10)
-            };
-            buttonPanel.Controls.Add(cancelButton);
-            buttonPanel.Controls.Add(okButton);
-
-            // Added fill first, so the header and buttons are docked before the table takes the rest.
-            Controls.Add(_layoutPanel);
-            Controls.Add(buttonPanel);
-            Controls.Add(header);
-            AcceptButton = okButton;
-            CancelButton = cancelButton;
-            BackColor = StyleManager.BackColor;
-            ClientSize = new Size(640, 340);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Garrato Connection Suite";
+            GarratoDialogLayout.Arrange(this, "Logging Configuration", _layoutPanel, new Size(640, 340));
 
             _logLevel.SelectedItem = configuration.LogLevel;
             _fileLogEnabled.Checked = configuration.FileLog.Enabled;
@@ -73,6 +44,16 @@ namespace Garrato.Infrastructure.Logging.Dialogs
             _logLatestReplicationRequest.Checked = configuration.FileLog.LogLatestReplicationRequest;
             _eventLogEnabled.Checked = configuration.WindowEventLog.Enabled;
             _eventLogLevel.SelectedItem = configuration.WindowEventLog.LogLevel;
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK)
+            {
+                SaveConfiguration();
+            }
+
+            base.OnFormClosing(e);
         }
 
         private void SaveConfiguration()
@@ -114,14 +95,6 @@ namespace Garrato.Infrastructure.Logging.Dialogs
         private static CheckBox NewCheckBox(string text)
         {
             return new CheckBox { Text = text, AutoSize = true, Margin = new Padding(3, 5, 3, 5) };
-        }
-
-        private static GarratoButton NewButton(string text, DialogResult dialogResult)
-        {
-            return new GarratoButton
-            {
-                Text = text, DialogResult = dialogResult, Size = new Size(141, 40), Margin = new Padding(0, 0, 9, 0)
-            };
         }
     }
 }

@@ -3,8 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Garrato.Office.AddressBookReplicator.Repositories;
-using Garrato.Windows.Forms.Controls;
-using Garrato.Windows.Forms.Styling;
+using Garrato.Windows.Forms.Dialogs;
 
 namespace Garrato.Office.Admin.UI.Dialogs
 {
@@ -18,25 +17,10 @@ namespace Garrato.Office.Admin.UI.Dialogs
 
 		private AttributesDialog()
 		{
-			var header = new Panel { Dock = DockStyle.Top, Height = 70, BackColor = GarratoBrand.GarratoBlue, ForeColor = Color.White };
-			header.Controls.Add(new Label { Text = "Replication Attributes", AutoSize = true, Location = new Point(10, 9), Font = new Font("Microsoft Sans Serif", 12F) });
-
 			var listPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(12, 10, 9, 10) };
 			listPanel.Controls.Add(FieldList);
 
-			var okBtn = new GarratoButton { Text = "&OK", DialogResult = DialogResult.OK, Size = new Size(94, 27), Margin = new Padding(0, 0, 6, 0) };
-			var cancelBtn = new GarratoButton { Text = "&Cancel", DialogResult = DialogResult.Cancel, Size = new Size(94, 27), Margin = new Padding(0) };
-			var buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(0, 7, 6, 7) };
-			buttonPanel.Controls.AddRange(new Control[] { cancelBtn, okBtn });
-
-			Controls.AddRange(new Control[] { listPanel, header, buttonPanel });
-			AcceptButton = okBtn;
-			CancelButton = cancelBtn;
-			BackColor = Color.White;
-			ClientSize = new Size(400, 420);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			StartPosition = FormStartPosition.CenterParent;
-			Text = "Garrato Connection Suite";
+			GarratoDialogLayout.Arrange(this, "Replication Attributes", listPanel, new Size(400, 420));
 		}
 
 		/// <summary>

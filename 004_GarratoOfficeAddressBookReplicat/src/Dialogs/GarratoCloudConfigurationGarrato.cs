@@ -2,8 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Encoding.Interop;
 using Garrato.Net.RestClient.GarratoCloud;
-using Garrato.Windows.Forms.Controls;
-using Garrato.Windows.Forms.Styling;
+using Garrato.Windows.Forms.Dialogs;
 
 namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 {
@@ -24,9 +23,6 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 		{
 			_garratoConfiguration = garratoConfiguration;
 
-			var header = new Panel { Dock = DockStyle.Top, Height = 70, BackColor = GarratoBrand.GarratoBlue, ForeColor = Color.White };
-			header.Controls.Add(new Label { Text = "Garrato Cloud Configuration", AutoSize = true, Location = new Point(10, 9), Font = new Font("Microsoft Sans Serif", 12F) });
-
 			LayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
 			LayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 			ServiceUrl = AddRow("&Service URL", garratoConfiguration.ServiceUrl);
@@ -35,20 +31,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 			Password = AddRow("&Password", Base52.Decode(garratoConfiguration.Password));
 			Password.UseSystemPasswordChar = true;
 
-			var okBtn = new GarratoButton { Text = "&OK", DialogResult = DialogResult.OK, Size = new Size(94, 27), Margin = new Padding(0, 0, 6, 0) };
-			var cancelBtn = new GarratoButton { Text = "&Cancel", DialogResult = DialogResult.Cancel, Size = new Size(94, 27), Margin = new Padding(0) };
-			var buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(0, 7, 6, 7) };
-			buttonPanel.Controls.AddRange(new Control[] { cancelBtn, okBtn });
-
-			// The fill panel goes in first, so the header and the buttons dock before it.
-			Controls.AddRange(new Control[] { LayoutPanel, header, buttonPanel });
-			AcceptButton = okBtn;
-			CancelButton = cancelBtn;
-			BackColor = Color.White;
-			ClientSize = new Size(540, 250);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			StartPosition = FormStartPosition.CenterParent;
-			Text = "Garrato Connection Suite";
+			GarratoDialogLayout.Arrange(this, "Garrato Cloud Configuration", LayoutPanel, new Size(540, 250));
 		}
 
 		private TextBox AddRow(string label, string value)
