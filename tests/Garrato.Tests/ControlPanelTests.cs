@@ -127,12 +127,13 @@ namespace Garrato.Tests
                 Ui.WhenOpen<LdapReplicationConfigurationDialog>(dialog =>
                 {
                     Field<ComboBox>(dialog, "LdapAuthentication").SelectedItem = LdapAuthentication.Basic;
-                    // Typed as a user would: each box has the focus while it changes.
-                    foreach (var (name, text) in new[] { ("LDAPServer", "ldap.example.com"), ("SearchBase", "ou=Sales,dc=example,dc=com"), ("LDAPUserName", "cn=reader"), ("LDAPPassword", "read") })
+                    // Typed as a user would: each box has the focus while it changes, and the two
+                    // search bases are set through Lines, which gives the "\n" that typing does.
+                    foreach (var (name, lines) in new[] { ("LDAPServer", new[] { "ldap.example.com" }), ("SearchBase", DirectoryStandIn.SearchBases), ("LDAPUserName", new[] { "cn=reader" }), ("LDAPPassword", new[] { "read" }) })
                     {
                         var box = Field<TextBox>(dialog, name);
                         box.Focus();
-                        box.Text = text;
+                        box.Lines = lines;
                     }
                     Field<GarratoButton>(dialog, "OKBtn").PerformClick();
                 });
@@ -142,8 +143,9 @@ namespace Garrato.Tests
             });
 
             var saved = Saved().Ldap;
-            Assert.Equal("ldap.example.com ou=Sales,dc=example,dc=com Basic cn=reader read",
-                $"{saved.ServerName} {saved.SearchBaseText} {saved.Authentication} {saved.UserName} {Base52.Decode(saved.Password)}");
+            Assert.Equal("ldap.example.com Basic cn=reader read",
+                $"{saved.ServerName} {saved.Authentication} {saved.UserName} {Base52.Decode(saved.Password)}");
+            Assert.Equal(DirectoryStandIn.SearchBases, saved.SearchBase);
             Assert.Equal("Configured [ldap.example.com]", status);
         }
 

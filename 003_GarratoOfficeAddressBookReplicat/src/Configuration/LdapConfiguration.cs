@@ -44,7 +44,7 @@ namespace Garrato.Office.AddressBookReplicator.Configuration
 
         /// <summary>
         /// Not serialized, so JSON keeps only the SearchBase list; this is the same list as one
-        /// entry per CRLF-separated line.
+        /// entry per line. Lines are joined with CRLF and split on CRLF or LF.
         /// </summary>
         [JsonIgnore]
         public string SearchBaseText
@@ -55,7 +55,7 @@ namespace Garrato.Office.AddressBookReplicator.Configuration
                 SearchBase.Clear();
                 // Splitting keeps empty entries, so an empty string gives a list with one empty
                 // entry and Count stays 1, which still passes Validate.
-                SearchBase = value.Split(new[] { "\r\n" }, StringSplitOptions.None).ToList();
+                SearchBase = value.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None).ToList();
             }
         }
 
