@@ -1,5 +1,7 @@
+using Garrato.Windows.Forms.Fonts;
 using Garrato.Windows.Forms.Platform;
 using System;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -22,6 +24,9 @@ namespace Garrato.Office.AddressBookReplicator.UI
                     return;
                 }
 
+                // The icon font is loaded before any text is drawn: under Mono, libgdiplus only
+                // draws with fonts that fontconfig knew when the process first drew text.
+                RuntimeHelpers.RunClassConstructor(typeof(FontAwesome).TypeHandle);
                 Application.EnableVisualStyles();
                 Application.Run(new MainForm());
             }

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Garrato.Windows.Forms.Fonts;
 
 namespace Garrato.Tests
 {
@@ -25,6 +26,8 @@ namespace Garrato.Tests
         {
             var thread = new Thread(() =>
             {
+                // As the control panel's start does, before any window draws text.
+                RuntimeHelpers.RunClassConstructor(typeof(FontAwesome).TypeHandle);
                 RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
                 foreach (var action in Actions.GetConsumingEnumerable())
                 {

@@ -172,7 +172,9 @@ namespace Garrato.Tests
 
                 Assert.Equal("FontAwesome", font.FontFamily.Name);
                 Assert.True(font.Height > 20, $"height {font.Height}");
-                Assert.True(dark > 200, $"{dark} dark pixels");
+                // The glyph has about 560 dark pixels; a fallback font's box with the hex code
+                // about 220.
+                Assert.True(dark > 400, $"{dark} dark pixels");
             }
         }
     }
