@@ -18,12 +18,13 @@ namespace Garrato.Infrastructure.Logging
         private string GetLogDirectory()
         {
             // Takes everything before the last slash or backslash, so "C:\logs\app.log" gives
-            // "C:\logs"; with no separator, or one only at index 0, the whole path is returned.
+            // "C:\logs"; a bare file name gives the current folder ".", and a separator only at
+            // index 0 gives that root separator.
             var lastIndexOfAny = FilePath.LastIndexOfAny(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar });
 
             if (lastIndexOfAny <= 0)
             {
-                return FilePath;
+                return lastIndexOfAny < 0 ? "." : FilePath.Substring(0, 1);
             }
 
             var directory = FilePath.Substring(0, lastIndexOfAny);

@@ -42,7 +42,9 @@ namespace Garrato.Infrastructure.Logging
                     throw new ArgumentOutOfRangeException();
             }
 
-            if (logConfiguration.FileLog != null && logConfiguration.FileLog.Enabled)
+            // A file log with no path set writes no file.
+            if (logConfiguration.FileLog != null && logConfiguration.FileLog.Enabled &&
+                !string.IsNullOrEmpty(logConfiguration.FileLog.FilePath))
             {
                 // Expanded before the directory is derived, so a path such as "%TEMP%\app.log"
                 // yields a real folder to create and test.
@@ -50,7 +52,7 @@ namespace Garrato.Infrastructure.Logging
                     Environment.ExpandEnvironmentVariables(logConfiguration.FileLog.FilePath);
 
                 var directory = logConfiguration.FileLog.LogDirectory;
-                // An empty directory means a bare file name, which needs no folder creation.
+                // A bare file name gives the current folder ".", which needs no folder creation.
                 if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);

@@ -31,6 +31,28 @@ namespace Garrato.Tests
             Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3} [+-]\d\d:\d\d \[Warning\] kept 1$", Assert.Single(lines));
         }
 
+        [Fact]
+        public void BareFileNameIsWrittenInTheCurrentFolder()
+        {
+            var configuration = new LogConfiguration();
+            configuration.FileLog.FilePath = "app.log";
+            var current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(_folder).FullName;
+            try
+            {
+                using (var logger = SerilogAdapter.Configure(configuration).CreateLogger())
+                {
+                    logger.Information("kept");
+                }
+
+                Assert.EndsWith("[Information] kept", Assert.Single(File.ReadAllLines(Path.Combine(_folder, "app.log"))));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
+        }
+
         [Theory]
         [InlineData(WindowsEventLogLevel.ErrorsOnly, "Error")]
         [InlineData(WindowsEventLogLevel.ErrorsAndWarnings, "Warning,Error")]

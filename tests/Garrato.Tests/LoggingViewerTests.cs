@@ -106,6 +106,23 @@ namespace Garrato.Tests
             Assert.Equal("first" + newLine + "second" + Environment.NewLine, Assert.Single(lines));
         }
 
+        [Fact]
+        public void MonitorWaitsForAFileThatIsNotThereYet()
+        {
+            var path = Path.Combine(_folder, "later.log");
+            var lines = new List<string>();
+            var monitor = new LogFileMonitor(path);
+            monitor.OnLine += (s, e) => lines.Add(e.Line);
+
+            monitor.Start();
+            Thread.Sleep(300);
+            File.WriteAllText(path, "first\n");
+            SpinWait.SpinUntil(() => lines.Count > 0, 5000);
+            monitor.Stop();
+
+            Assert.Equal("first" + Environment.NewLine, Assert.Single(lines));
+        }
+
         private static List<T> Find<T>(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(child => child is T found ? new List<T> { found } : Find<T>(child)).ToList();

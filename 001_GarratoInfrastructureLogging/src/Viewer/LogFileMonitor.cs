@@ -15,6 +15,7 @@ namespace Garrato.Infrastructure.Logging.Viewer
         private Timer _timer;
         private long _currentSize;
         private bool _isCheckingLog;
+        private volatile bool _stopped;
 
         protected bool StartCheckingLog()
         {
@@ -48,6 +49,7 @@ namespace Garrato.Infrastructure.Logging.Viewer
         public void Start()
         {
             _currentSize = 0;
+            _stopped = false;
             _timer = new Timer(50);
             _timer.Elapsed += CheckLog;
             // One-shot timer that each poll restarts, so polls never overlap; 50 ms after new
@@ -58,6 +60,12 @@ namespace Garrato.Infrastructure.Logging.Viewer
 
         private void CheckLog(object s, ElapsedEventArgs e)
         {
+            // A poll that was under way when Stop ran may have restarted the timer once more.
+            if (_stopped)
+            {
+                return;
+            }
+
             try
             {
                 var fileInfo = new FileInfo(_path);
@@ -104,11 +112,15 @@ namespace Garrato.Infrastructure.Logging.Viewer
             }
             catch (Exception)
             {
+                // A file that does not exist yet or is locked is tried again at the idle interval.
+                _timer.Interval = 200;
+                _timer.Start();
             }
         }
 
         public void Stop()
         {
+            _stopped = true;
             _timer?.Stop();
         }
     }

@@ -45,9 +45,9 @@ namespace Garrato.Office.AddressBookReplicator.Configuration
             {
                 // Deserializing can give null sections, for example when the JSON has explicit
                 // nulls, so each section is replaced with a fresh instance below before
-                // SetDefaults touches Logging.
+                // SetDefaults touches Logging. An empty file or a null literal gives the defaults.
                 configuration = JsonConvert.DeserializeObject<ReplicatorConfiguration>(
-                    File.ReadAllText(configFileName));
+                    File.ReadAllText(configFileName)) ?? new ReplicatorConfiguration();
             }
             else
             {

@@ -8,8 +8,8 @@ namespace Garrato.Office.AddressBookReplicator.Interfaces
    public struct SearchStatus
    {
       /// <summary>
-      /// Overwritten per search base by LdapSearcher, so it holds the count of the last base
-      /// searched, not a total.
+      /// Added up over the search bases by LdapSearcher, so it holds the total of all bases
+      /// searched.
       /// </summary>
       public ulong EntriesFound { get; set; }
       /// <summary>

@@ -19,9 +19,10 @@ namespace Garrato.Office.AddressBookReplicator.Model
             return ValidationState.Invalid;
          }
 
-         // Values within 950 characters return Valid straight away, so long names in such fields
-         // are never shortened.
-         if (string.IsNullOrWhiteSpace(Value) || Value.Length <= MaxFieldValueLength)
+         // A name within 100 characters and a value within 950 characters return Valid straight
+         // away.
+         if ((string.IsNullOrWhiteSpace(Value) || Value.Length <= MaxFieldValueLength)
+             && Name.Length <= MaxFieldNameLength)
             return ValidationState.Valid;
 
          if (Name.Length > MaxFieldNameLength)
@@ -30,8 +31,8 @@ namespace Garrato.Office.AddressBookReplicator.Model
             Name = Name.Substring(0, MaxFieldNameLength);
          }
 
-         // Always true here, since a null value returned Valid above.
-         if (Value != null)
+         // Only a value over the limit is cut; a field that got here for its name may have none.
+         if (Value != null && Value.Length > MaxFieldValueLength)
          {
             Value = Value.Substring(0, MaxFieldValueLength);
             logger?.Invoke($"Field value for '{Name}' will be truncated to {MaxFieldValueLength} characters");

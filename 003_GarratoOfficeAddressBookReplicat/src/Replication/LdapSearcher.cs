@@ -110,8 +110,8 @@ namespace Garrato.Office.AddressBookReplicator.Replication
             return;
          }
 
-         _status.EntriesFound = (ulong)searchResponse.Entries.Count;
-         Log.Information("LDAP Search: Found {FoundEntries} entries", _status.EntriesFound);
+         _status.EntriesFound += (ulong)searchResponse.Entries.Count;
+         Log.Information("LDAP Search: Found {FoundEntries} entries", searchResponse.Entries.Count);
 
          foreach (SearchResultEntry entry in searchResponse.Entries)
          {

@@ -58,7 +58,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 
 		private void UpdateControlCues()
 		{
-			LDAPServer.SetCue(LDAPUseSSL.Checked ? "ldap-hostname[:port] (Default port is 686)" : "ldap-hostname[:port] (Default port is 386)");
+			LDAPServer.SetCue(LDAPUseSSL.Checked ? "ldap-hostname[:port] (Default port is 636)" : "ldap-hostname[:port] (Default port is 389)");
 		}
 
 		private void LDAPUseSSL_CheckedChanged(object sender, EventArgs e)

@@ -146,11 +146,9 @@ namespace Garrato.Windows.Forms.Controls
 
       set
       {
+        // The base setter raises the AutoSizeChanged event declared below, through
+        // OnAutoSizeChanged, when the value changes.
         base.AutoSize = value;
-      
-        // Raises the event on every set, even if the value did not change, through the hidden
-        // AutoSizeChanged event declared below.
-        OnAutoSizeChanged(EventArgs.Empty);
       }
     }
 
@@ -613,6 +611,7 @@ namespace Garrato.Windows.Forms.Controls
     {
       base.OnGotFocus(e);
       ButtonState = CustomButtonState.Focused;
+      OnStateChange(EventArgs.Empty);
       // A focused button looks like the default one; NotifyDefault repaints only when that
       // actually changes.
       NotifyDefault(true);
@@ -630,7 +629,11 @@ namespace Garrato.Windows.Forms.Controls
         NotifyDefault(false);
       }
 
+      // A Space press that focus leaves behind is dropped, so hover and mouse leave update the
+      // state again.
+      _keyPressed = false;
       ButtonState = CustomButtonState.Normal;
+      OnStateChange(EventArgs.Empty);
     }
 
     protected override void OnEnabledChanged(EventArgs e)
@@ -958,7 +961,7 @@ namespace Garrato.Windows.Forms.Controls
     {
       // Twice the border width plus Padding.Horizontal, plus a third of the corner radius so text
       // stays clear of the curve. For example, border 1, no padding and radius 9 give 2 + 3 = 5.
-      return 2 * (_borderWidth + Padding.Horizontal) + _cornerRadius / 3;
+      return 2 * _borderWidth + Padding.Horizontal + _cornerRadius / 3;
     }
 
     /// <summary>

@@ -47,8 +47,7 @@ namespace Garrato.Windows.Forms.Controls
                 ControlStyles.Selectable | ControlStyles.SupportsTransparentBackColor |
                 ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 
-            // Set on the base because the AutoSize override here would also raise AutoSizeChanged
-            // during construction.
+            // Set on the base, which raises AutoSizeChanged before anyone can have subscribed.
             base.AutoSize = true;
 
             BackColor = StyleManager.BackColor;
@@ -61,10 +60,15 @@ namespace Garrato.Windows.Forms.Controls
         /// <summary>
         /// The two lazily created fonts are owned by this control and are released here.
         /// </summary>
-        ~GarratoIconBox()
+        protected override void Dispose(bool disposing)
         {
-            _iconFont?.Dispose();
-            _statusFont?.Dispose();
+            if (disposing)
+            {
+                _iconFont?.Dispose();
+                _statusFont?.Dispose();
+            }
+
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -116,10 +120,9 @@ namespace Garrato.Windows.Forms.Controls
             get => base.AutoSize;
             set
             {
+                // The AutoSizeChanged event below hides the base event. The base setter raises it
+                // through this class's OnAutoSizeChanged when the value changes.
                 base.AutoSize = value;
-                // The AutoSizeChanged event below hides the base event, so the change has to be
-                // raised through this class's handler for subscribers to hear it.
-                OnAutoSizeChanged(EventArgs.Empty);
             }
         }
         #endregion
@@ -645,12 +648,17 @@ namespace Garrato.Windows.Forms.Controls
         {
             base.OnGotFocus(e);
             ButtonState = CustomButtonState.Focused;
+            OnStateChange(EventArgs.Empty);
         }
 
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
+            // A Space press that focus leaves behind is dropped, so hover and mouse leave update
+            // the state again.
+            _keyPressed = false;
             ButtonState = CustomButtonState.Normal;
+            OnStateChange(EventArgs.Empty);
         }
 
         protected override void OnEnabledChanged(EventArgs e)
@@ -787,9 +795,7 @@ namespace Garrato.Windows.Forms.Controls
                 {
                     using (var penBorder = new Pen(borderColor))
                     {
-                        // The pen always uses a dashed line here. The BorderStyle property value
-                        // is not read when painting.
-                        penBorder.DashStyle = DashStyle.Dash;
+                        penBorder.DashStyle = _borderStyle;
                         penBorder.Width = borderWidth;
                         graphics.DrawPath(penBorder, path);
                     }

@@ -61,6 +61,8 @@ namespace Garrato.Windows.Forms.Fonts
                 // the container width.
                 if (containerWidth > Convert.ToInt32(adjustedSizeNew.Width))
                     return testFont;
+
+                testFont.Dispose();
             }
 
             // No size fits here, so the returned font may still overflow the container.
@@ -75,7 +77,8 @@ namespace Garrato.Windows.Forms.Fonts
             var fontdata = Properties.Resources.fontawesome_webfont;
 
             // An unmanaged buffer is used because both font calls below take a pointer, not a
-            // managed array.
+            // managed array. The collection reads the font from it for as long as it is used, so it
+            // is freed only when loading fails.
             var fontPtr = Marshal.AllocCoTaskMem(fontdata.Length);
 
             try
@@ -87,9 +90,10 @@ namespace Garrato.Windows.Forms.Fonts
                 Win32.AddFontMemResourceEx(fontPtr, Garrato.Windows.Forms.Properties.Resources.fontawesome_webfont.Length);
 
             }
-            finally
+            catch
             {
                 Marshal.FreeCoTaskMem(fontPtr);
+                throw;
             }
         }
     }

@@ -23,7 +23,7 @@ namespace Garrato.Windows.Forms.Styling
         public static Color GarratoNordicDark80 { get { return Color.FromArgb(218, 219, 220); } }
         public static Color GarratoNordicLight80 { get { return Color.FromArgb(234, 235, 236); } }
         public static Color GarratoBlue60 { get { return Color.FromArgb(109, 140, 155); } }
-        public static Color GarratoAqua60 { get { return Color.FromArgb(118, 205, 197); } }
+        public static Color GarratoAqua60 { get { return Color.FromArgb(151, 218, 212); } }
         public static Color GarratoNordicDark60 { get { return Color.FromArgb(227, 228, 229); } }
         public static Color GarratoNordicLight60 { get { return Color.FromArgb(239, 240, 240); } }
         public static Color GarratoBlue40 { get { return Color.FromArgb(157, 179, 188); } }
