@@ -107,9 +107,9 @@ namespace Garrato.Office.AddressBookReplicator.UI
 
         private void LDAPReplicationConfigBox_Click(object sender, EventArgs e)
         {
-            using (var garrato = new LdapReplicationConfigurationDialog(_config.Ldap))
+            using (var dialog = new LdapReplicationConfigurationDialog(_config.Ldap))
             {
-                if (garrato.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     SaveConfiguration();
                     ValidateLdapConfiguration();
@@ -119,9 +119,9 @@ namespace Garrato.Office.AddressBookReplicator.UI
 
         private void ShowGarratoCloudConfiguration()
             {
-                using (var garrato = new GarratoCloudConfigurationGarrato(_config.Garrato))
+                using (var dialog = new GarratoCloudConfigurationDialog(_config.Garrato))
                 {
-                    if (garrato.ShowDialog() == DialogResult.OK)
+                    if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         SaveConfiguration();
                         ValidateGarratoCloudConfiguration();

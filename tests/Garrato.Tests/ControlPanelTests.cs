@@ -100,7 +100,7 @@ namespace Garrato.Tests
             var status = "";
             WithPanel(form =>
             {
-                Ui.WhenOpen<GarratoCloudConfigurationGarrato>(dialog =>
+                Ui.WhenOpen<GarratoCloudConfigurationDialog>(dialog =>
                 {
                     Assert.Equal("secret", Field<TextBox>(dialog, "Password").Text);
                     Field<TextBox>(dialog, "ServiceUrl").Text = "https://garrato.example.org/book";

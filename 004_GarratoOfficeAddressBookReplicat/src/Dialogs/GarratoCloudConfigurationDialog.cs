@@ -10,7 +10,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 	/// Edits the Garrato Cloud settings in the style of the LDAP dialog. The configuration takes
 	/// the edited values only on OK, the password encoded as the LDAP dialog stores it.
 	/// </summary>
-	public class GarratoCloudConfigurationGarrato : Form
+	public class GarratoCloudConfigurationDialog : Form
 	{
 		private readonly GarratoConfiguration _garratoConfiguration;
 		private readonly TableLayoutPanel LayoutPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(9, 10, 9, 10) };
@@ -19,7 +19,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 		private readonly TextBox UserName;
 		private readonly TextBox Password;
 
-		public GarratoCloudConfigurationGarrato(GarratoConfiguration garratoConfiguration)
+		public GarratoCloudConfigurationDialog(GarratoConfiguration garratoConfiguration)
 		{
 			_garratoConfiguration = garratoConfiguration;
 
