@@ -411,7 +411,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 			this.LdapAuthentication.Name = "LdapAuthentication";
 			this.LdapAuthentication.Size = new System.Drawing.Size(358, 28);
 			this.LdapAuthentication.TabIndex = 17;
-			this.LdapAuthentication.SelectedIndexChanged += new System.EventHandler(this.LDAPAuthentication_CheckStateChanged);
+			this.LdapAuthentication.SelectedIndexChanged += new System.EventHandler(this.LdapAuthentication_SelectedIndexChanged);
 			// 
 			// label2
 			// 
@@ -444,8 +444,8 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 			this.Name = "LdapReplicationConfigurationDialog";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Garrato Connection Suite";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
-			this.Load += new System.EventHandler(this.MainForm_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.LdapReplicationConfigurationDialog_FormClosing);
+			this.Load += new System.EventHandler(this.LdapReplicationConfigurationDialog_Load);
 			this.panel1.ResumeLayout(false);
 			this.panel1.PerformLayout();
 			this.LDAPLayoutPanel.ResumeLayout(false);

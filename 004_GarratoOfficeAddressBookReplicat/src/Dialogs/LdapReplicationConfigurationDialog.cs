@@ -20,7 +20,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 			_ldapConfiguration = ldapConfiguration;
 		}
 
-        private void MainForm_Load(object sender, EventArgs e)
+        private void LdapReplicationConfigurationDialog_Load(object sender, EventArgs e)
         {
 			UpdateControlCues();
 			LoadConfiguration();
@@ -44,14 +44,14 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 
 		private void UpdateLdapAuthenticationEnabled()
 		{
-			var enumerable = Enum.TryParse(LdapAuthentication.SelectedValue.ToString(), out LdapAuthentication ldapAuthentication);
+			Enum.TryParse(LdapAuthentication.SelectedValue.ToString(), out LdapAuthentication ldapAuthentication);
 			LDAPUserName.Enabled = ldapAuthentication != Garrato.Office.AddressBookReplicator.Configuration.LdapAuthentication.Anonymous;
 			LDAPUserNameLabel.Enabled = ldapAuthentication != Garrato.Office.AddressBookReplicator.Configuration.LdapAuthentication.Anonymous;
 			LDAPPassword.Enabled = ldapAuthentication != Garrato.Office.AddressBookReplicator.Configuration.LdapAuthentication.Anonymous;
 			LDAPPasswordLabel.Enabled = ldapAuthentication != Garrato.Office.AddressBookReplicator.Configuration.LdapAuthentication.Anonymous;
 		}
 
-		private void LDAPAuthentication_CheckStateChanged(object sender, EventArgs e)
+		private void LdapAuthentication_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			UpdateLdapAuthenticationEnabled();
 		}
@@ -66,7 +66,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 			UpdateControlCues();
 		}
 
-		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+		private void LdapReplicationConfigurationDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (DialogResult == DialogResult.OK)
 			{
@@ -86,7 +86,7 @@ namespace Garrato.Office.AddressBookReplicator.UI.Dialogs
 
 		private void LDAPTestBtn_Click(object sender, EventArgs e)
 		{
-			var success = Enum.TryParse(LdapAuthentication.SelectedValue.ToString(), out LdapAuthentication ldapAuthentication);
+			Enum.TryParse(LdapAuthentication.SelectedValue.ToString(), out LdapAuthentication ldapAuthentication);
 			var ldapConnectivity = new LdapConnectivity(new LdapConfiguration
 			{
 				ServerName = LDAPServer.Text,
