@@ -18,7 +18,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
             using (TaskService ts = new TaskService())
             {
                 // Does the task scheduler task already exists?
-                if (ts.GetTask(Path.Combine("Garrato", "Garrato Address Book Replicator")) != null)
+                if (ts.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName)) != null)
                 {
                     // Task already exists, do noting
                     return 1;
@@ -33,7 +33,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
                 td.Settings.Enabled = false;
 
                 // Trigger
-                td.Triggers.Add(new DailyTrigger((short)1)
+                td.Triggers.Add(new DailyTrigger(1)
                 {
                     Id = "GarratoAddressBookReplicator1",
                     StartBoundary = DateTime.Today.AddHours(2),
@@ -44,14 +44,14 @@ namespace Garrato.Office.AddressBookReplicator.UI
                 td.Actions.Add(new ExecAction(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Garrato.Office.AddressBookReplicator.exe")));
 
                 // Register in task scheduler
-                var taskFolder = ts.GetFolder("Garrato") ?? ts.RootFolder.CreateFolder("Garrato");
+                var taskFolder = ts.GetFolder(Const.GarratoTaskFolder) ?? ts.RootFolder.CreateFolder(Const.GarratoTaskFolder);
                 if (taskFolder == null)
                 {
                     // Failed to create folder
                     return 1;
                 }
                 taskFolder.RegisterTaskDefinition(
-                    "Garrato Address Book Replicator",
+                    Const.GarratoTaskName,
                     td,
                     TaskCreation.CreateOrUpdate,
                     "SYSTEM",

@@ -257,10 +257,9 @@ namespace Garrato.Office.AddressBookReplicator.UI
         {
             using (var taskService = new TaskService())
             {
-                // This task path appears in every scheduler method here. All copies must stay
-                // identical, or the methods will disagree about whether the task exists. GetTask
-                // returns null when the task is absent.
-                var task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                // Every scheduler method here finds the task by the same Const folder and name.
+                // GetTask returns null when the task is absent.
+                var task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                 if (task == null)
                 {
@@ -288,7 +287,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
         {
             using (var taskService = new TaskService())
             {
-                var task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                var task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                 if (task == null)
                 {
@@ -315,7 +314,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
                     // Looked up again because the earlier lookup found nothing. If Install
                     // reported success but the task still is not found, the method returns without
                     // showing anything.
-                    task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                    task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                     if (task == null)
                     {
@@ -346,7 +345,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
         {
             using (var taskService = new TaskService())
             {
-                var task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                var task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                 // The menu matches the current task state. Add appears only when there is no task.
                 // Enable or Disable appears depending on the task's state. Run is enabled only for
@@ -393,7 +392,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
         {
             using (var taskService = new TaskService())
             {
-                var task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                var task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                 if (task != null)
                 {
@@ -408,7 +407,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
         {
             using (var taskService = new TaskService())
             {
-                var task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                var task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                 if (task != null)
                 {
@@ -423,7 +422,7 @@ namespace Garrato.Office.AddressBookReplicator.UI
         {
             using (var taskService = new TaskService())
             {
-                var task = taskService.GetTask(Path.Combine(@"Garrato", "Garrato Address Book Replicator"));
+                var task = taskService.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName));
 
                 if (task != null)
                 {

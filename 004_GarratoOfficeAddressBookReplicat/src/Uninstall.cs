@@ -16,12 +16,12 @@ namespace Garrato.Office.AddressBookReplicator.UI
             using (TaskService ts = new TaskService())
             {
                 // Does the task scheduler task exist?
-                if (ts.GetTask(Path.Combine("Garrato", "Garrato Address Book Replicator")) == null)
+                if (ts.GetTask(Path.Combine(Const.GarratoTaskFolder, Const.GarratoTaskName)) == null)
                 {
                     // No task, nothing to delete
                     return 1;
                 }
-                ts.GetFolder("Garrato").DeleteTask("Garrato Address Book Replicator");
+                ts.GetFolder(Const.GarratoTaskFolder).DeleteTask(Const.GarratoTaskName);
             }
             return 0;
         }
