@@ -98,11 +98,11 @@ namespace Garrato.Office.AddressBookReplicator
       /// <summary>
       /// Unlike the normal run, a failure here is only logged and no status file is written.
       /// </summary>
-      private static async Task<int> PerformDirectUploadAsync(string configFileName, string testFileName)
+      private static async Task<int> PerformDirectUploadAsync(string configFileName, string uploadFileName)
       {
          try
          {
-            await NoSearchReplicatorExecutor.ExecuteAsync(configFileName, testFileName).ConfigureAwait(false);
+            await NoSearchReplicatorExecutor.ExecuteAsync(configFileName, uploadFileName).ConfigureAwait(false);
             return 0;
          }
          catch (Exception e)

@@ -55,7 +55,7 @@ namespace Garrato.Office.AddressBookReplicator.Configuration
                 configuration = new ReplicatorConfiguration();
             }
 
-            if ((object)configuration.Garrato == null)
+            if (configuration.Garrato == null)
             {
                 configuration.Garrato = new GarratoConfiguration();
             }
@@ -65,7 +65,7 @@ namespace Garrato.Office.AddressBookReplicator.Configuration
                 configuration.Ldap = new LdapConfiguration();
             }
 
-            if ((object)configuration.Logging == null)
+            if (configuration.Logging == null)
             {
                 configuration.Logging = new LogConfiguration();
             }
