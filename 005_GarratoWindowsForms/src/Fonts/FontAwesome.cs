@@ -55,11 +55,11 @@ namespace Garrato.Windows.Forms.Fonts
                 adjustedSize = adjustedSize - 0.5)
             {
                 var testFont = GetIconFont((float)adjustedSize);
-                var adjustedSizeNew = g.MeasureString(graphicString, testFont);
+                var measuredSize = g.MeasureString(graphicString, testFont);
 
                 // The measured width is rounded to an int, and it must be strictly smaller than
                 // the container width.
-                if (containerWidth > Convert.ToInt32(adjustedSizeNew.Width))
+                if (containerWidth > Convert.ToInt32(measuredSize.Width))
                     return testFont;
 
                 testFont.Dispose();
@@ -85,9 +85,9 @@ namespace Garrato.Windows.Forms.Fonts
             {
                 Marshal.Copy(fontdata, 0, fontPtr, fontdata.Length);
 
-                AwesomeCollection.AddMemoryFont(fontPtr, Garrato.Windows.Forms.Properties.Resources.fontawesome_webfont.Length);
+                AwesomeCollection.AddMemoryFont(fontPtr, fontdata.Length);
 
-                Win32.AddFontMemResourceEx(fontPtr, Garrato.Windows.Forms.Properties.Resources.fontawesome_webfont.Length);
+                Win32.AddFontMemResourceEx(fontPtr, fontdata.Length);
 
             }
             catch
